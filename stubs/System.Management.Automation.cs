@@ -1,7 +1,6 @@
 // Stands in for Windows PowerShell's System.Management.Automation: Invoke hands the script to pwsh.
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Management.Automation.Runspaces;
 using System.Text;
 
 namespace System.Management.Automation.Runspaces
@@ -50,9 +49,11 @@ namespace System.Management.Automation
 
     public class PowerShell : IDisposable
     {
+        private string script = "";
+
         public List<ErrorRecord> Error = new List<ErrorRecord>();
 
-        public Runspace Runspace { get; set; }
+        public Runspaces.Runspace Runspace { get; set; }
 
         public bool HadErrors => Error.Count > 0;
 
@@ -62,13 +63,13 @@ namespace System.Management.Automation
 
         public PowerShell AddScript(string script)
         {
-            Runspace.Script += script;
+            this.script += script;
             return this;
         }
 
         public void Invoke()
         {
-            ProcessStartInfo start = new ProcessStartInfo("pwsh", "-NoProfile -OutputFormat Text -EncodedCommand " + Convert.ToBase64String(Encoding.Unicode.GetBytes(Runspace.Script))) { UseShellExecute = false, RedirectStandardError = true };
+            ProcessStartInfo start = new ProcessStartInfo("pwsh", "-NoProfile -OutputFormat Text -EncodedCommand " + Convert.ToBase64String(Encoding.Unicode.GetBytes(Runspace.Script + script))) { UseShellExecute = false, RedirectStandardError = true };
             start.EnvironmentVariables["NO_COLOR"] = "1";
             using (Process process = Process.Start(start))
             {
